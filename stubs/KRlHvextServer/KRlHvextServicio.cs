@@ -30,7 +30,7 @@ namespace KRlHvextServer
         public static ServiceHost Abrir(string puerto)
         {
             var lObjHost = new ServiceHost(typeof(KRlHvextServicio));
-            var lObjEndpoint = lObjHost.AddServiceEndpoint(typeof(IKRlHvextWCF), new NetTcpBinding(SecurityMode.None),
+            var lObjEndpoint = lObjHost.AddServiceEndpoint(typeof(IKRlHvextWCF), new NetTcpBinding(SecurityMode.Transport),
                 "net.tcp://localhost:" + puerto + "/" + typeof(IKRlHvextWCF).Name);
             TiposConocidosBehavior.Aplicar(lObjEndpoint.Contract);
             lObjHost.Open();

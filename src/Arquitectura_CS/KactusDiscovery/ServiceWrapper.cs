@@ -10,7 +10,7 @@ namespace KactusDiscovery
     {
         public ServiceWrapper(string valueA, string valueB)
         {
-            var lObjFactory = new ChannelFactory<T>(new NetTcpBinding(SecurityMode.None),
+            var lObjFactory = new ChannelFactory<T>(new NetTcpBinding(SecurityMode.Transport),
                 new EndpointAddress("net.tcp://" + valueA + ":" + valueB + "/" + typeof(T).Name));
             TiposConocidosBehavior.Aplicar(lObjFactory.Endpoint.Contract);
             Channel = lObjFactory.CreateChannel();
