@@ -8,10 +8,10 @@ namespace KactusDiscovery
 {
     public class ServiceWrapper<T>
     {
-        public ServiceWrapper(string valueA, string valueB)
+        public ServiceWrapper(string pStServidor, string pStPuerto)
         {
             var lObjFactory = new ChannelFactory<T>(new NetTcpBinding(SecurityMode.Transport),
-                new EndpointAddress("net.tcp://" + valueA + ":" + valueB + "/" + typeof(T).Name));
+                new EndpointAddress("net.tcp://" + pStServidor + ":" + pStPuerto + "/" + typeof(T).Name));
             TiposConocidosBehavior.Aplicar(lObjFactory.Endpoint.Contract);
             Channel = lObjFactory.CreateChannel();
         }

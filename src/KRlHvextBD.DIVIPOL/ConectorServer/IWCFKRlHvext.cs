@@ -7,7 +7,7 @@ namespace KRlHvextBD
     [Guid("47D9BD9B-169A-4CE0-A130-C93F2467C30B")]
     public interface IAppServerGateway
     {
-        void Set_Appserver(string valueA, string valueB);
+        void Set_Appserver(string pStServidor, string pStPuerto);
 
         int ProgramLogin(object p_data_in, out object p_data_out, out string p_txtError);
        

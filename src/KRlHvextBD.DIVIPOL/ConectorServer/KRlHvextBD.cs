@@ -21,9 +21,9 @@ namespace KRlHvextBD
 
         private string g_Txterror;
 
-        private string g_valueA;
+        private string g_Servidor;
 
-        private string g_valueB;
+        private string g_Puerto;
 
         private string Message = "El tiempo de inactividad ha sido superado, por favor ingrese nuevamente";
 
@@ -515,11 +515,11 @@ namespace KRlHvextBD
                 object[] lary_DataIn = (object[])pDataIn;
                 object[] temp;
 
-                int lbResul = com.DiviPol(lary_DataIn, out temp, out pStError);
+                int lnIResult = com.DiviPol(lary_DataIn, out temp, out pStError);
 
                 pDataOut = temp;
 
-                return lbResul;
+                return lnIResult;
             }
             catch (FaultException ex)
             {
@@ -544,17 +544,17 @@ namespace KRlHvextBD
 
         private void InicializaServer()
         {
-            Set_Appserver(g_valueA, g_valueB);
+            Set_Appserver(g_Servidor, g_Puerto);
 
             if (ProgramLogin(g_data_in, out g_data_out, out g_Txterror) == 1)
                 throw new COMException(g_Txterror);
         }
 
-        public void Set_Appserver(string valueA, string valueB)
+        public void Set_Appserver(string pStServidor, string pStPuerto)
         {
-            g_valueA = valueA;
-            g_valueB = valueB;
-            com = new ServiceWrapper<KRlHvextBD.ServiceReference.IKRlHvextWCF> (valueA, valueB).Channel;
+            g_Servidor = pStServidor;
+            g_Puerto = pStPuerto;
+            com = new ServiceWrapper<KRlHvextBD.ServiceReference.IKRlHvextWCF> (pStServidor, pStPuerto).Channel;
         }
 
         void OnChannelFaulted(object sender, EventArgs e)
