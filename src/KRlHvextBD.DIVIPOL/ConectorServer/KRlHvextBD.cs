@@ -423,8 +423,7 @@ namespace KRlHvextBD
                 
                 object[] lary_Data = (object[])pDataIN;
                
-                int resultado = com.GenerarRMT(lary_Data);
-                return resultado;
+                return com.GenerarRMT(lary_Data);
             }
             catch (FaultException ex)
             {
